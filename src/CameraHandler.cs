@@ -180,6 +180,7 @@ public class CameraHandler : MonoBehaviour
         StaticVariables.enum_MenuState = e_MenuState.CarSelection;
         
         CarSelectionUIHandler.staticscript.CarCost(mi_carIndex - 1);
+        CarSelectionUIHandler.staticscript.CarUnlockCheck(mi_carIndex - 1);
 
         // Vehicle 1 uses fixed bar values instead of the formula below.
         if (mi_carIndex == 1)

@@ -24,6 +24,8 @@ public class MenuPopUpEffects : MonoBehaviour {
 	void Start () {
 		
 		Invoke ("ButtonsTwn", 0.4f);
+		StartCoroutine ("CarFade");
+		StartCoroutine ("CarFade2");
 		iTween.ScaleFrom(MenuButtons[0].gameObject, iTween.Hash(
 			"x", 0,
 			"y",0,
@@ -83,6 +85,7 @@ public class MenuPopUpEffects : MonoBehaviour {
 	}//CarFade01()
 			
 	public void OnPanelFade(float val)	{
+		BG_Panel.GetComponent<Image>().color = new Color(1,1,1,val);
 	}
 
 	//	BUILD UP POPUP: These functions builds up pop-up

@@ -63,6 +63,7 @@ public class SelectedLevel : MonoBehaviour {
 
 	public void UnLockThisLevel(){
 		PlayerPrefs.SetInt(StaticVariables.sv_iprefLevels,CurrentLevel);
+		PlayerPrefs.SetString (StaticVariables.sv_LevelSelectionArray, Temporary.Remove (CurrentLevel-1, 1).Insert (CurrentLevel-1, "1"));
 		ValidationOfUnlock();
 	}
 

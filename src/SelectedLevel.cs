@@ -62,8 +62,9 @@ public class SelectedLevel : MonoBehaviour {
 	}
 
 	public void UnLockThisLevel(){
-		PlayerPrefs.SetInt(StaticVariables.sv_iprefLevels,CurrentLevel);
-		PlayerPrefs.SetString (StaticVariables.sv_LevelSelectionArray, Temporary.Remove (CurrentLevel-1, 1).Insert (CurrentLevel-1, "1"));
+		if(CurrentLevel>PlayerPrefs.GetInt(StaticVariables.sv_iprefLevels))
+			PlayerPrefs.SetInt(StaticVariables.sv_iprefLevels,CurrentLevel);
+		PlayerPrefs.SetString (StaticVariables.sv_LevelSelectionArray, PlayerPrefs.GetString (StaticVariables.sv_LevelSelectionArray).Remove (CurrentLevel-1, 1).Insert (CurrentLevel-1, "1"));
 		ValidationOfUnlock();
 	}
 

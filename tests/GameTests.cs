@@ -202,6 +202,9 @@ public class GameTests
 		Assert.True(Get<BoxCollider>("Level_3").enabled);
 		Assert.False(Active("Video_3"));
 		Assert.Equal(3, PlayerPrefs.GetInt(StaticVariables.sv_iprefLevels));
+		GameObject.Find("Level_2").SendMessage("UnLockThisLevel");
+		Assert.Equal(3, PlayerPrefs.GetInt(StaticVariables.sv_iprefLevels));
+		Assert.Equal("11100", PlayerPrefs.GetString(StaticVariables.sv_LevelSelectionArray));
 	}
 
 	[Fact]

@@ -108,7 +108,7 @@ public class CameraHandler : MonoBehaviour
     {
         for (int i = 1; i < mt_vehicleArray.Length; i++)
         {
-            mt_vehicleArray[i].localRotation = Quaternion.Euler(0, -180, 0); ;
+            mt_vehicleArray[i].localRotation = Quaternion.Euler(0, -180, 0);
             // Element 0 is skipped by the loop and only turned when the first vehicle is selected.
             if(mi_carIndex == 1)
             {

@@ -34,8 +34,7 @@ public class SelectedLevel : MonoBehaviour {
 		Temporary = PlayerPrefs.GetString (StaticVariables.sv_LevelSelectionArray);
 		// Levels are 1-based and the saved string is 0-based, so level 3 reads character 2. A
 		// string shorter than the level number throws here.
-		char c = Temporary [CurrentLevel-1];
-		if (c == '1') {
+		if (Temporary [CurrentLevel-1] == '1') {
 			VideoButton.SetActive (false);
 			gameObject.GetComponent<BoxCollider>().enabled = true;		
 				// This only ever raises the saved level.
